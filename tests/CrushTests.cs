@@ -58,6 +58,8 @@ public class CrushTests : Game
         Assert.Null(Find("heartparticle(Clone)"));
         Run("click retrybtn\nwait 0.1");
         Assert.Equal("Select Menu", Scene);
+        Run("click crushbutton\nwait 3");
+        Assert.Equal("Ann", CrushGeneration.instance.Yourname.text);
     }
 
     static float Distance2(Vector3 a, Vector3 b) => (a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y);

@@ -77,7 +77,8 @@ public static class Player
             default:
                 var target = Find(words.Length > 1 ? words[1] : "");
                 if (target == null) { Engine.Print("player: no active object " + (words.Length > 1 ? words[1] : "")); return true; }
-                Act(words[0], target, words, rest);
+                try { Act(words[0], target, words, rest); }
+                catch (Exception e) { Engine.LogException(e); }
                 break;
         }
         Engine.Frame();
