@@ -159,15 +159,12 @@ namespace UnityEngine
             request = new HttpClient(handler).GetByteArrayAsync(url);
         }
 
-        public bool isDone => request.IsCompleted;
-
         internal void Wait()
         {
             try { request.Wait(TimeSpan.FromSeconds(60)); }
             catch (AggregateException) { }
         }
 
-        public string error => request.IsFaulted ? request.Exception.InnerException.Message : null;
         public byte[] bytes => request.IsCompletedSuccessfully ? request.Result : new byte[0];
 
         public static string EscapeURL(string s) => WebUtility.UrlEncode(s);
