@@ -52,6 +52,8 @@ namespace UnityEngine
             live.Clear(); kept.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear();
             time = 0; frame = 0; quit = false; pendingScene = null; sceneIndex = -1; sceneName = "";
             Input.Clear();
+            UI.InputField.focused = null;
+            Android.pickerOpen = false;
             Physics2D.pairs.Clear();
             PlayerPrefs.loaded = false;
         }
