@@ -31,7 +31,6 @@ public abstract class Game : IDisposable
 
     protected static string Scene => Engine.sceneName;
     protected static GameObject Find(string name) => Player.Find(name);
-    protected static string Text(Text text) => text.text;
 
     /// <summary>From launch to the category menu's NAME button and the name screen it opens.</summary>
     protected void ToNameScreen(string category)

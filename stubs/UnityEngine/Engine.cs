@@ -33,7 +33,6 @@ namespace UnityEngine
         internal static int frame;
         internal static bool loading, quit;
         internal static string sceneName = "";
-        internal static int sceneIndex = -1;
         internal static readonly List<GameObject> live = new List<GameObject>();
         internal static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
         internal static readonly List<(Object obj, double at)> destroyQueue = new List<(Object, double)>();
@@ -41,16 +40,14 @@ namespace UnityEngine
         internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
         internal static readonly List<(string name, Action setup)> scenes = new List<(string, Action)>();
         internal static int? pendingScene;
-        internal static Action<string> output = Console.WriteLine;
-
-        internal static void Print(string line) => output(line);
+        internal static void Print(string line) => Console.WriteLine(line);
 
         /// <summary>Ends every object and timer, as a new start of the player would find things.</summary>
         internal static void Reset()
         {
             foreach (var go in live.ToList()) MarkDestroyed(go);
             live.Clear(); kept.Clear(); destroyQueue.Clear(); invokes.Clear(); coroutines.Clear();
-            time = 0; frame = 0; quit = false; pendingScene = null; sceneIndex = -1; sceneName = "";
+            time = 0; frame = 0; quit = false; pendingScene = null; sceneName = "";
             Input.Clear();
             UI.InputField.focused = null;
             Android.pickerOpen = false;
@@ -72,7 +69,6 @@ namespace UnityEngine
             foreach (var go in live.ToList())
                 if (!kept.Contains(go.transform.root.gameObject)) MarkDestroyed(go);
             live.RemoveAll(g => g.destroyed);
-            sceneIndex = index;
             sceneName = scenes[index].name;
             Print("scene: " + sceneName);
             loading = true;
@@ -227,7 +223,7 @@ namespace UnityEngine
         internal static void MakeAsset(GameObject go)
         {
             live.Remove(go);
-            foreach (Transform child in go.transform) MakeAsset(child.gameObject);
+            foreach (var child in go.transform.children) MakeAsset(child.gameObject);
         }
 
         /// <summary>Instantiate: clones the hierarchy with its components' fields, references inside the

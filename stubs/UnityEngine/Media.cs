@@ -62,20 +62,17 @@ namespace UnityEngine
         public void Render() { }
     }
 
-    public class Texture
-    {
-        public int width { get; protected set; }
-        public int height { get; protected set; }
-    }
-
     public class RenderTexture : Object
     {
         public static RenderTexture active { get; set; }
         public RenderTexture(int width, int height, int depth) { }
     }
 
-    public class Texture2D : Texture
+    public class Texture2D
     {
+        public int width { get; private set; }
+        public int height { get; private set; }
+
         public Texture2D(int width, int height, TextureFormat format = TextureFormat.RGBA32, bool mipChain = true)
         {
             this.width = width;
@@ -140,10 +137,8 @@ namespace UnityEngine
     public class Sprite : Object
     {
         public Texture2D texture { get; private set; }
-        public Rect rect { get; private set; }
 
-        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) =>
-            new Sprite { texture = texture, rect = rect };
+        public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot) => new Sprite { texture = texture };
     }
 
     /// <summary>A real HTTP GET; the machine's proxy setting (http_proxy) applies.</summary>

@@ -79,7 +79,7 @@ namespace UnityEngine
             var c = (Component)Activator.CreateInstance(type, true);
             c.gameObject = this;
             components.Add(c);
-            if (activeInHierarchy && !Engine.loading) Engine.Awaken(this);
+            Engine.Awaken(this);
             return c;
         }
 
@@ -137,7 +137,7 @@ namespace UnityEngine
     }
 
     /// <summary>A 2D transform: local position and a z rotation, turned and moved by its parents.</summary>
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         internal Transform parentTransform;
         internal readonly List<Transform> children = new List<Transform>();
@@ -148,7 +148,6 @@ namespace UnityEngine
         public Transform root => parentTransform is null ? this : parentTransform.root;
         public Transform GetChild(int index) => children[index];
         public Transform FindChild(string name) => children.FirstOrDefault(c => c.name == name);
-        public IEnumerator GetEnumerator() => children.GetEnumerator();
         float worldAngle => localAngle + (parentTransform?.worldAngle ?? 0f);
 
         public void SetParent(Transform newParent, bool worldPositionStays = true)

@@ -17,10 +17,7 @@ namespace GoogleMobileAds.Api
         public AdSize(int width, int height) { }
     }
 
-    public class AdFailedToLoadEventArgs : EventArgs
-    {
-        public string Message { get; set; }
-    }
+    public class AdFailedToLoadEventArgs : EventArgs { }
 
     public class BannerView
     {
