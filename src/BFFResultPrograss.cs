@@ -155,14 +155,13 @@ public class BFFResultPrograss : MonoBehaviour
                 else
                 {
 
-                    // This branch runs on every frame once the score is reached. The popup
-                    // animation and showtext are restarted each frame, and corotuineCount does not
-                    // gate them.
+                    // This branch runs on every frame once the score is reached; corotuineCount
+                    // makes showtext start only once.
                     TextIndicator.GetComponent<Text>().text = result + "%";
                     textindicatoranim.Play("popup");
-                    StartCoroutine(showtext());
                     if (corotuineCount == 1)
                     {
+                        StartCoroutine(showtext());
                         corotuineCount = 2;
                     }
                 }

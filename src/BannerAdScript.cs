@@ -17,7 +17,7 @@ public class BannerAdScript : MonoBehaviour
     {
         if (instance != null)
         {
-            ShowBanner();
+            instance.ShowBanner();
             Destroy(this.gameObject);
         }
         else

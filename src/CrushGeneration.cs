@@ -89,6 +89,7 @@ public class CrushGeneration : MonoBehaviour
     /// </summary>
     IEnumerator WaitforTestButton()
     {
+        testButton.interactable = false;
         yield return new WaitForSeconds(0.0f);
         crushparticle.SetActive(true);
         testButton.transform.FindChild("Text").transform.parent = GameObject.Find("Canvas").transform;

@@ -88,11 +88,12 @@ public class InterstitialAdForLoveCrush : MonoBehaviour
 
     }
     /// <summary>
-    /// Requests the next ad as soon as one closes, so the following call has one ready.
+    /// Requests the next ad as soon as one closes, so the following call has one ready. A shown ad
+    /// is used once, so the next one is a new InterstitialAd.
     /// </summary>
     public void HandleInterstitialClosed(object sender, System.EventArgs args)
     {
-        interstitial.LoadAd(createAdRequest());
+        RequestInterstitial();
     }
     public void HandleInterstitialLeftApplication(object sender, System.EventArgs args)
     {

@@ -93,7 +93,7 @@ public class InterstitialAdForMyCreation : MonoBehaviour
     /// </summary>
     public void HandleInterstitialClosed(object sender, System.EventArgs args)
     {
-        interstitial.LoadAd(createAdRequest());
+        RequestInterstitial();
         Selectmenu.instance.ShowMyCreation();
     }
     public void HandleInterstitialLeftApplication(object sender, System.EventArgs args)

@@ -84,7 +84,7 @@ public class InterstitialAdForNameTest : MonoBehaviour
 
     public void HandleInterstitialClosed(object sender, System.EventArgs args)
     {
-        interstitial.LoadAd(createAdRequest());
+        RequestInterstitial();
         SceneManager.LoadScene(adMangerTag);
     }
 

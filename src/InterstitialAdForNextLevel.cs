@@ -88,7 +88,7 @@ public class InterstitialAdForNextLevel : MonoBehaviour
 
     public void HandleInterstitialClosed(object sender, System.EventArgs args)
     {
-        interstitial.LoadAd(createAdRequest());
+        RequestInterstitial();
 
     }
 

@@ -80,7 +80,7 @@ public class InterstitialAdForPlay : MonoBehaviour
 
     public void HandleInterstitialClosed(object sender, System.EventArgs args)
     {
-        interstitial.LoadAd(createAdRequest());
+        RequestInterstitial();
     }
 
     public void HandleInterstitialLeftApplication(object sender, System.EventArgs args)

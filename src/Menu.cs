@@ -414,6 +414,7 @@ public class Menu : MonoBehaviour
 
 	IEnumerator nametestbtnpress()
 	{
+		testButton.interactable = false;
         crushparticle.SetActive(true);
 		// Re-parents the button label to the Canvas so it stays visible and animates after the
 		// button is deactivated.
@@ -430,6 +431,7 @@ public class Menu : MonoBehaviour
     
 	IEnumerator thumbtestbtnpress()
 	{
+		testButton.interactable = false;
        crushparticle.SetActive(true);
 		testButton.transform.FindChild("Text").transform.parent = GameObject.Find("Canvas").transform;
 		yield return new WaitForSeconds(0.2f);
@@ -441,6 +443,7 @@ public class Menu : MonoBehaviour
 
 	IEnumerator phototestbtnpress()
 	{
+		testButton.interactable = false;
       crushparticle.SetActive(true);
 		testButton.transform.FindChild("Text").transform.parent = GameObject.Find("Canvas").transform;
 		yield return new WaitForSeconds(0.2f);

@@ -42,9 +42,11 @@ public class MenuController : MonoBehaviour
 			if (categorypanel.activeSelf == true)
 			{
 				categorypanel.SetActive(false);
-				// Cancels the pending NameLevel load if Back is pressed within 1.7 s. The chosen
-				// flag, such as isname, stays set.
+				// Cancels the pending NameLevel load and ad if Back is pressed within 1.7 s, and
+				// clears the chosen flag, such as isname.
 				StopCoroutine(lastroutine);
+				CancelInvoke("LoadAds");
+				isname = ispicture = isthumb = false;
 			}
 			else
 			{

@@ -139,7 +139,7 @@ public class PhotoSelect : MonoBehaviour {
 
 	/// <summary>
 	/// Called with the cropped file path from the native side. An empty path restores the captions,
-	/// but the read below still runs and its failure is swallowed by the catch.
+	/// and so does a path that can't be read.
 	/// </summary>
 	public void GetCropImgPath (string path) {
 
@@ -160,16 +160,30 @@ public class PhotoSelect : MonoBehaviour {
 			// Each of urImage and urresultImage gets its own sprite over the same texture, so the
 			// picker preview and the result screen show the same picture.
 			if (urphotobool) {
+				if (isurphotoLoad) {
+					Destroy (urImage.sprite.texture);
+					Destroy (urImage.sprite);
+					Destroy (urresultImage.sprite);
+				}
 				isurphotoLoad = true;
 				urImage.sprite = Sprite.Create (texture , new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 				urresultImage.sprite = Sprite.Create (texture , new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 			} else {
+				if (ispartnerimageloaded) {
+					Destroy (partnerImage.sprite.texture);
+					Destroy (partnerImage.sprite);
+					Destroy (parterresultImage.sprite);
+				}
 				ispartnerimageloaded = true;
 				partnerImage.sprite= Sprite.Create (texture , new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 				parterresultImage.sprite = Sprite.Create (texture , new Rect (0, 0, texture.width, texture.height), new Vector2 (0.5f, 0.5f));
 			}
 
 		} catch (Exception) {
+			YourPhototext.SetActive (true);
+			yourloading.SetActive (false);
+			partnerphototext.SetActive (true);
+			partnerloading.SetActive (false);
 		}
 	}
 
@@ -194,6 +208,7 @@ public class PhotoSelect : MonoBehaviour {
 	}
 
 	IEnumerator WaitForphotopanel(){
+		testButton.interactable = false;
 		yield return new WaitForSeconds (0f);
 		crushparticle.SetActive (true);
 		// The button's "Text" child is reparented to the Canvas so it stays visible for its

@@ -212,7 +212,7 @@ public class RPB : MonoBehaviour {
 		IEnumerator waitformsgdisplay(){
 		
 			yield return new WaitForSeconds (1f);
-		ShowToast.instance.ToAndroidClipBoard("level"+MenuController.instance.ispicture);
+		Debug.Log("level"+MenuController.instance.ispicture);
 			if(MenuController.instance.ispicture){
 			fullText = photomsg [UnityEngine.Random.Range (0, photomsg.Length)];
 			} else {

@@ -58,6 +58,10 @@ public class SaveScreenShort : MonoBehaviour {
 
 	IEnumerator waitforSavepanelOpen(){
 		yield return new WaitForSeconds (1.3f);
+		if (Application.loadedLevelName == "ThumbLevel") {
+			yourparticle.SetActive (false);
+			partnerParticle.SetActive (false);
+		}
 		savepanelanim.Play ("Open");
 		savedmgspanel.SetActive (true);
 		savebtn.gameObject.SetActive (false);
@@ -104,15 +108,15 @@ public class SaveScreenShort : MonoBehaviour {
 		RenderTexture.active = null;
 		Destroy(rt); 
 		byte[] bytes = screenShot.EncodeToPNG ();
+		Destroy (screenShot);
 
 		AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
 		AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");
 		string ss = currentActivity.CallStatic<string> ("MakeDirectoryFolder");
 
 		string extension = ".png";
-		// 12-hour time, no AM/PM, so two saves at the same clock time twelve hours apart on one
-		// day get the same name and the later one overwrites.
-		string filename = System.DateTime.Now.ToString ("hh-mm-ss_dd-MM-yy");
+		// 24-hour time, so saves at the same clock time twelve hours apart get different names.
+		string filename = System.DateTime.Now.ToString ("HH-mm-ss_dd-MM-yy");
 
 		System.IO.File.WriteAllBytes (ss + "LoveScreenShot_" + filename + extension, bytes);
 

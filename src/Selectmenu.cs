@@ -74,8 +74,9 @@ public class Selectmenu : MonoBehaviour {
 
     public void Love()
     {
-        // Disabling the other buttons and setting loveclickbool blocks a second pick and the
-        // Escape exit panel while the transition runs.
+        // Disabling the buttons and setting loveclickbool blocks a second pick and the Escape
+        // exit panel while the transition runs.
+        lovebutton.interactable = false;
         crushbutton.interactable = false;
         loveclickbool = true;
         Debug.Log(loveclickbool);
@@ -234,6 +235,7 @@ public class Selectmenu : MonoBehaviour {
 
     public void Crush()
     {
+        crushbutton.interactable = false;
         lovebutton.interactable = false;
         crushclickbool = true;
 

@@ -107,8 +107,9 @@ public class ShareScreenShort : MonoBehaviour
 
 
         // The 1.3 s wait lets the closing animation and the hidden buttons render before the
-        // capture.
+        // capture, which reads the screen once the frame is drawn.
         yield return new WaitForSeconds(1.3f);
+        yield return new WaitForEndOfFrame();
         // Create a texture the size of the screen, RGB24 format
         Texture2D screenTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
         // Copies the whole current frame, from the origin, into the texture.
@@ -116,6 +117,7 @@ public class ShareScreenShort : MonoBehaviour
         screenTexture.Apply();
 
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
 
         // Every share overwrites the same ShareImage.png in persistent data.
         string destination = System.IO.Path.Combine(Application.persistentDataPath, "ShareImage.png");
@@ -161,6 +163,7 @@ public class ShareScreenShort : MonoBehaviour
 
 
         yield return new WaitForSeconds(1.3f);
+        yield return new WaitForEndOfFrame();
 
         // Create a texture the size of the screen, RGB24 format
         Texture2D screenTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
@@ -168,6 +171,7 @@ public class ShareScreenShort : MonoBehaviour
         screenTexture.Apply();
 
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
 
         string destination = System.IO.Path.Combine(Application.persistentDataPath, "ShareImage.png");
         System.IO.File.WriteAllBytes(destination, dataToSave);
@@ -210,6 +214,7 @@ public class ShareScreenShort : MonoBehaviour
 
 
         yield return new WaitForSeconds(1.3f);
+        yield return new WaitForEndOfFrame();
 
         // Create a texture the size of the screen, RGB24 format
         Texture2D screenTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
@@ -217,6 +222,7 @@ public class ShareScreenShort : MonoBehaviour
         screenTexture.Apply();
 
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
 
         string destination = System.IO.Path.Combine(Application.persistentDataPath, "ShareImage.png");
         System.IO.File.WriteAllBytes(destination, dataToSave);
@@ -258,6 +264,7 @@ public class ShareScreenShort : MonoBehaviour
 
 
         yield return new WaitForSeconds(1.3f);
+        yield return new WaitForEndOfFrame();
 
         // Create a texture the size of the screen, RGB24 format
         Texture2D screenTexture = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, true);
@@ -265,6 +272,7 @@ public class ShareScreenShort : MonoBehaviour
         screenTexture.Apply();
 
         byte[] dataToSave = screenTexture.EncodeToPNG();
+        Destroy(screenTexture);
 
         string destination = System.IO.Path.Combine(Application.persistentDataPath, "ShareImage.png");
         System.IO.File.WriteAllBytes(destination, dataToSave);

@@ -87,7 +87,7 @@ public class SpinWheel : MonoBehaviour
         {
             SpinButtonAnim.Play("SpinButtonIdel");
             Arrow.GetComponent<BoxCollider2D>().isTrigger = false;
-            randomTime = Random.Range(4, 5);
+            randomTime = Random.Range(3, 5);
             Debug.Log("random time.. :" + randomTime);
             itemNumber = Random.Range(0, prize.Count);
             // Worked example: randomTime 3, itemNumber 2 and 45 degrees per item give 1080 + 90 =
@@ -236,7 +236,7 @@ public class SpinWheel : MonoBehaviour
     {
         SoundManager.instance.Sounds[0].Play();
 
-        DialogPanal.Play("Open");
+        DialogPanal.Play("Close");
         CurshResultYourname.text = CrushGeneration.instance.Yourname.text;
         CurshResultCrushname.text = DialogCrushText.text;
         StartCoroutine(WaitForResulanim());

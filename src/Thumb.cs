@@ -136,6 +136,7 @@ public class Thumb : UIBehaviour
 
     public void OnPointerUp(BaseEventData eventData)
     {
+        isPointerDown = false;
         SoundManager.instance.Sounds[8].Pause();
         thumbligth.SetActive(false);
         StopCoroutine(lastroutine);
@@ -208,6 +209,7 @@ public class Thumb : UIBehaviour
 
     IEnumerator testanimplay()
     {
+        testButton.interactable = false;
         crushparticle.SetActive(true);
         // The label is moved under the Canvas so it stays visible and animates after the button is
         // deactivated below.

@@ -98,6 +98,7 @@ public class Thumb2 : MonoBehaviour
 
     public void OnPointerUp(BaseEventData eventData)
     {
+        isPointerDown = false;
         SoundManager.instance.Sounds[12].Pause();
         StopCoroutine(lastCroutine);
         msgtext.gameObject.SetActive(false);

@@ -45,6 +45,7 @@ public class CrushTests : Game
         Assert.Contains(crush, names);
 
         Run("click AgreeMSgYes\nwait 30");
+        Assert.Equal("Close", spin.DialogPanal.state);
         Assert.Equal("Ann", spin.CurshResultYourname.text);
         Assert.Equal(crush, spin.CurshResultCrushname.text);
         var meter = CrushresultProgress.instance;
@@ -60,6 +61,9 @@ public class CrushTests : Game
         Assert.Equal("Select Menu", Scene);
         Run("click crushbutton\nwait 3");
         Assert.Equal("Ann", CrushGeneration.instance.Yourname.text);
+        Run("click testButton\nwait 1.8\nclick InstructionClose\nwait 0.2");
+        for (int i = 0; i < 4; i++) Run($"type CrushInput#{i + 1} {names[i]}");
+        Assert.Contains("ad: interstitial", Run("click nextbtn\nwait 0.2"));
     }
 
     static float Distance2(Vector3 a, Vector3 b) => (a.x - b.x) * (a.x - b.x) + (a.y - b.y) * (a.y - b.y);

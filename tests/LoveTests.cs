@@ -29,6 +29,10 @@ public class LoveTests : Game
         Assert.Equal("Main Menu", Scene);
         Run("key Escape\nwait 0.1");
         Assert.Equal("Select Menu", Scene);
+
+        Run("click lovebutton\nwait 3\nclick picturebutton\nwait 1\nkey Escape\nwait 1\nclick thumbbutton\nwait 2");
+        Run("type mainInputField Ann\ntype mainInputField2 Bob\nclick testButton\nwait 1.5");
+        Assert.Equal("ThumbLevel", Scene);
     }
 
     [Fact]
@@ -53,6 +57,7 @@ public class LoveTests : Game
         AssertResult(meter.TextIndicator, meter.result, meter.textarea, meter.fullText, meter.emojis);
         Assert.True(meter.retrybtn.gameObject.activeSelf && meter.savebtn.gameObject.activeSelf && meter.sharebtn.gameObject.activeSelf);
         Assert.Contains("ad: interstitial", printed);
+        Assert.DoesNotContain("ToAndroidClipBoard", printed);
 
         Player.Launch();
         ToNameScreen("namebutton");
@@ -109,7 +114,11 @@ public class LoveTests : Game
         Run("type mainInputField Ann\ntype mainInputField2 Bob\nclick testButton\nwait 1.5");
         Assert.Equal("ThumbLevel", Scene);
         var thumb = Thumb.instance;
-        Run("press thumbbtn\nwait 1\nrelease thumbbtn");
+        int longPresses = 0;
+        thumb.onLongPress.AddListener(() => longPresses++);
+        Thumb2.instance.onLongPress.AddListener(() => longPresses++);
+        Run("press thumbbtn\nwait 1\nrelease thumbbtn\nwait 2\npress partnerthumbbtn\nwait 0.5\nrelease partnerthumbbtn\nwait 1");
+        Assert.Equal(0, longPresses);
         Assert.True(thumb.msgtext.gameObject.activeSelf);
         Assert.Equal("thumbprint", thumb.abcimg.sprite.name);
 
@@ -173,7 +182,9 @@ public class LoveTests : Game
             ("InstaShareSS", "shareImage(com.instagram.android, Instagram, " + image),
             ("OtherShareSS", "generalShare(" + image) })
         {
-            Assert.Contains("android: " + call + ", activity)", Run($"click sharebtn\nwait 1.3\nclick {button}\nwait 1.5"));
+            var printed = Run($"click sharebtn\nwait 1.3\nclick {button}\nwait 1.5");
+            Assert.Contains("android: " + call + ", activity)", printed);
+            Assert.DoesNotContain("ReadPixels", printed);
             Assert.True(File.Exists(image));
             Assert.True(share.sharebtn.gameObject.activeSelf && share.retrybtn.gameObject.activeSelf);
         }

@@ -53,8 +53,9 @@ public class SelectMenuTests : Game
     /// <summary>Picks the love test; true when it went on to the category menu (then goes back).</summary>
     bool Pick()
     {
-        Run("click lovebutton\nwait 3");
+        var printed = Run("click lovebutton\nwait 3");
         if (Scene != "Main Menu") return false;
+        Assert.Contains("ad: interstitial", printed);
         Run("key Escape\nwait 0.1");
         return true;
     }

@@ -15,7 +15,7 @@ namespace UnityEngine
         internal double until;
         internal WWW download;
         internal int frame;
-        internal bool done;
+        internal bool done, endOfFrame;
     }
 
     public sealed class WaitForSeconds
@@ -24,6 +24,8 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
+    public sealed class WaitForEndOfFrame { }
+
     public class AsyncOperation { }
 
     internal static class Engine
@@ -31,7 +33,7 @@ namespace UnityEngine
         internal const float deltaTime = 0.02f;
         internal static double time;
         internal static int frame;
-        internal static bool loading, quit;
+        internal static bool loading, quit, drawing;
         internal static string sceneName = "";
         internal static readonly List<GameObject> live = new List<GameObject>();
         internal static readonly HashSet<GameObject> kept = new HashSet<GameObject>();
@@ -134,7 +136,7 @@ namespace UnityEngine
         static void Step(Coroutine c)
         {
             c.frame = frame;
-            c.until = 0; c.download = null;
+            c.until = 0; c.download = null; c.endOfFrame = false;
             try
             {
                 if (!c.routine.MoveNext()) { c.done = true; return; }
@@ -149,12 +151,13 @@ namespace UnityEngine
             {
                 case WaitForSeconds w: c.until = time + w.seconds; break;
                 case WWW download: c.download = download; break;
+                case WaitForEndOfFrame _: c.endOfFrame = true; break;
             }
         }
 
         static bool Ready(Coroutine c)
         {
-            if (c.frame == frame) return false;
+            if (c.frame == frame || c.endOfFrame) return false;
             if (c.download != null) { c.download.Wait(); return true; }
             return time >= c.until - 1e-6;
         }
@@ -185,8 +188,12 @@ namespace UnityEngine
             Input.Clear();
         }
 
+        /// <summary>The frame is drawn: coroutines waiting for its end run, then destroys and scene loads.</summary>
         static void EndOfFrame()
         {
+            drawing = true;
+            foreach (var c in coroutines.Where(c => c.endOfFrame && !c.done && !c.owner.destroyed).ToList()) Step(c);
+            drawing = false;
             DestroyDue();
             if (pendingScene is int index)
             {

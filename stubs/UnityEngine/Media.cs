@@ -68,7 +68,7 @@ namespace UnityEngine
         public RenderTexture(int width, int height, int depth) { }
     }
 
-    public class Texture2D
+    public class Texture2D : Object
     {
         public int width { get; private set; }
         public int height { get; private set; }
@@ -90,8 +90,13 @@ namespace UnityEngine
 
         public void Apply() { }
 
-        /// <summary>No renderer stands behind the screen, so the pixels read stay blank.</summary>
-        public void ReadPixels(Rect source, int destX, int destY) { }
+        /// <summary>No renderer stands behind the screen, so the pixels read stay blank. As in Unity, the
+        /// screen can be read only at the end of a drawn frame, unless a render texture is active.</summary>
+        public void ReadPixels(Rect source, int destX, int destY)
+        {
+            if (RenderTexture.active == null && !Engine.drawing)
+                Debug.Log("ReadPixels was called to read pixels from system frame buffer, while not inside drawing frame.");
+        }
 
         /// <summary>A valid PNG of the texture's size: 8-bit RGB, blank.</summary>
         public byte[] EncodeToPNG()

@@ -1,5 +1,6 @@
 // Stand-in for the Google Mobile Ads service: no ads are fetched. A load succeeds at once; an
-// interstitial shown prints a line and is closed at once; a banner only records whether it shows.
+// interstitial shown prints a line and is closed at once, and can't load again (it is used once);
+// a banner only records whether it shows.
 using System;
 
 namespace GoogleMobileAds.Api
@@ -38,7 +39,7 @@ namespace GoogleMobileAds.Api
     public class InterstitialAd
     {
         readonly string adUnitId;
-        bool loaded;
+        bool loaded, shown;
 
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
@@ -50,6 +51,11 @@ namespace GoogleMobileAds.Api
 
         public void LoadAd(AdRequest request)
         {
+            if (shown)
+            {
+                OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs());
+                return;
+            }
             loaded = true;
             OnAdLoaded?.Invoke(this, EventArgs.Empty);
         }
@@ -61,6 +67,7 @@ namespace GoogleMobileAds.Api
             Console.WriteLine("ad: interstitial " + adUnitId);
             OnAdOpening?.Invoke(this, EventArgs.Empty);
             loaded = false;
+            shown = true;
             OnAdClosed?.Invoke(this, EventArgs.Empty);
         }
     }
