@@ -4,8 +4,8 @@ using UnityEngine;
 using UnityEngine.UI;
 using UnityEngine.SceneManagement;
 /// <summary>
-/// Drives the result bar in three phases: it fills to 100, falls back to a random low value b, then
-/// rises to the final score. The phase number is kept in abc.
+/// Drives the result bar in three phases: it fills to 100, falls back to a random low value
+/// dipAmount, then rises to the final score. The phase number is kept in abc.
 /// </summary>
 public class BFFResultPrograss : MonoBehaviour
 {
@@ -20,8 +20,8 @@ public class BFFResultPrograss : MonoBehaviour
 
     [SerializeField]
    private  float speed;
-   private int b;
-    private int a = 100;
+   private int dipAmount;
+    private int maxAmount = 100;
     public int result;
     public int abc = 1;
     public Animator textindicatoranim;
@@ -47,9 +47,9 @@ public class BFFResultPrograss : MonoBehaviour
         {
             instance = this;
         }
-        // b is a value from 20 to 54 and result is from 70 to 99, because Random.Range with ints
-        // excludes the upper bound. So the third phase always climbs upward from b.
-        b = Random.Range(20,55);
+        // dipAmount is a value from 20 to 54 and result is from 70 to 99, because Random.Range with
+        // ints excludes the upper bound. So the third phase always climbs upward from dipAmount.
+        dipAmount = Random.Range(20,55);
         result = Random.Range(70,100);
 
         StartCoroutine(soundplay());
@@ -107,7 +107,7 @@ public class BFFResultPrograss : MonoBehaviour
         {
             if (abc == 1)
             {
-                if (currentAmount < a)
+                if (currentAmount < maxAmount)
                 {
                     // Speed is scaled by frame time, so the bar takes about 100/speed seconds to
                     // fill whatever the frame rate. For example, speed 50 fills it in 2 s.
@@ -119,7 +119,7 @@ public class BFFResultPrograss : MonoBehaviour
                     Debug.Log("helo " + result);
                     // The label snaps to an exact value, because currentAmount can overshoot the
                     // target by one frame's step.
-                    TextIndicator.GetComponent<Text>().text = a + "%";
+                    TextIndicator.GetComponent<Text>().text = maxAmount + "%";
                     abc = 2;
                 }
                 LoadingBar.GetComponent<Image>().fillAmount = currentAmount / 100;
@@ -130,7 +130,7 @@ public class BFFResultPrograss : MonoBehaviour
             {
                 // The outer bar is left full during the fall, so only the inner bar shows the
                 // drop.
-                if (currentAmount > b)
+                if (currentAmount > dipAmount)
                 {
                     currentAmount -= speed * Time.deltaTime;
                     TextIndicator.GetComponent<Text>().text = ((int)currentAmount) + "%";
@@ -138,7 +138,7 @@ public class BFFResultPrograss : MonoBehaviour
                 else
                 {
 
-                    TextIndicator.GetComponent<Text>().text = b + "%";
+                    TextIndicator.GetComponent<Text>().text = dipAmount + "%";
                     abc = 3;
                 }
                 LoadingBar.GetComponent<Image>().fillAmount = currentAmount / 100;

@@ -19,10 +19,10 @@ public class RPB : MonoBehaviour {
 	public static	RPB instance;
 
 	/// <summary>
-	/// The meter first fills to a (100%), drops to b, then rises to result.
+	/// The meter first fills to maxAmount (100%), drops to dipAmount, then rises to result.
 	/// </summary>
-	private int a = 100;
-	private int b;
+	private int maxAmount = 100;
+	private int dipAmount;
 	public int result;
 	public int abc = 1;
 	public Animator textindicatoranim;
@@ -92,9 +92,9 @@ public class RPB : MonoBehaviour {
 		if(instance == null)	{
 			instance = this;
 		}
-		// b is in 20..54 and result in 70..99, as the int Random.Range excludes its upper bound;
-		// so result always lands in one of the four emoji bands below.
-		b = Random.Range(20, 55);
+		// dipAmount is in 20..54 and result in 70..99, as the int Random.Range excludes its upper
+		// bound; so result always lands in one of the four emoji bands below.
+		dipAmount = Random.Range(20, 55);
 		result = Random.Range(70,100);
 
 		StartCoroutine (soundplay());
@@ -153,14 +153,14 @@ public class RPB : MonoBehaviour {
 		// changing once result is reached.
 		if (loadingprogress || isthumbtest || iscameratest){
 			if(abc == 1){
-				if(currentAmount < a){
+				if(currentAmount < maxAmount){
 					// Values can overshoot the target by one frame's step; the else branch then
 					// prints the exact target. Example: speed 40 at 0.02 s per frame adds 0.8 per
 					// frame.
 					currentAmount += speed * Time.deltaTime;
 					TextIndicator.GetComponent <Text> ().text = ((int)currentAmount).ToString () + "%";
 				} else {
-					TextIndicator.GetComponent <Text> ().text = a + "%";
+					TextIndicator.GetComponent <Text> ().text = maxAmount + "%";
 					abc = 2;
 				}
 				// fillAmount runs 0..1, so the percentage is divided by 100.
@@ -169,11 +169,11 @@ public class RPB : MonoBehaviour {
 					outerLoadingBar.GetComponent<Image>().fillAmount = currentAmount/100;
 				}
 			} else if (abc == 2) {
-				if(currentAmount > b){
+				if(currentAmount > dipAmount){
 					currentAmount -= speed * Time.deltaTime;
 					TextIndicator.GetComponent <Text> ().text = ((int)currentAmount).ToString () + "%";
 				} else {
-					TextIndicator.GetComponent <Text> ().text = b + "%";
+					TextIndicator.GetComponent <Text> ().text = dipAmount + "%";
 					abc = 3;
 				}
 				LoadingBar.GetComponent<Image>().fillAmount = currentAmount/100;
