@@ -5,7 +5,7 @@ public class ThrowCrushParticle : MonoBehaviour
     public GameObject crush1;
     public Vector2 destiny;
     public GameObject hearttouchparticle, runtimecoll;
-    private GameObject int1, int2;
+    private GameObject heartCopy, collCopy;
     public GameObject Bg;
     public Animator collanim;
     void Start()
@@ -22,10 +22,10 @@ public class ThrowCrushParticle : MonoBehaviour
             // Sets destiny on the prefab before creating the copy, so the new particle starts with
             // this point.
             hearttouchparticle.GetComponent<GenerateParticle>().destiny = mousePosition;
-            int1 = Instantiate(hearttouchparticle, mousePosition, Quaternion.identity);
-            int2 = Instantiate(runtimecoll, mousePosition, Quaternion.identity);
-            Destroy(int1, 0.5f);
-            Destroy(int2, 0.3f);
+            heartCopy = Instantiate(hearttouchparticle, mousePosition, Quaternion.identity);
+            collCopy = Instantiate(runtimecoll, mousePosition, Quaternion.identity);
+            Destroy(heartCopy, 0.5f);
+            Destroy(collCopy, 0.3f);
         }
     }
 }

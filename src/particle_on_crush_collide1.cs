@@ -8,7 +8,7 @@ public class particle_on_crush_collide1 : MonoBehaviour
     public static particle_on_crush_collide1 instance;
     public GameObject hearttouchparticle;
     public Rigidbody2D crush1rigi;
-    private GameObject int1;
+    private GameObject heartCopy;
     void Awake()
     {
         instance = this;
@@ -21,18 +21,18 @@ public class particle_on_crush_collide1 : MonoBehaviour
     /// Hearts spawn at each contact with "box" or "fingertouch" objects. "image1" passes the outer
     /// check but never spawns a heart.
     /// </summary>
-    void OnCollisionEnter2D(Collision2D parti)
+    void OnCollisionEnter2D(Collision2D coll)
     {
 
-        if (parti.gameObject.tag == "box" || parti.gameObject.tag=="image1" || parti.gameObject.tag == "fingertouch")
+        if (coll.gameObject.tag == "box" || coll.gameObject.tag=="image1" || coll.gameObject.tag == "fingertouch")
         {
-            foreach (ContactPoint2D hit in parti.contacts)
+            foreach (ContactPoint2D hit in coll.contacts)
             {
-                if (parti.gameObject.tag != "image1")
+                if (coll.gameObject.tag != "image1")
                 {
                     Vector2 pos = hit.point;
-                    int1 = Instantiate(hearttouchparticle, new Vector3(pos.x, pos.y, 0), Quaternion.identity);
-                    Destroy(int1, 0.5f);
+                    heartCopy = Instantiate(hearttouchparticle, new Vector3(pos.x, pos.y, 0), Quaternion.identity);
+                    Destroy(heartCopy, 0.5f);
                 }
             }
         }

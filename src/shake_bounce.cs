@@ -18,7 +18,7 @@ public class shake_bounce : MonoBehaviour
             particle_on_crush_collide1.instance.crush1rigi.AddForce(Vector2.left * 25);
 
     }
-    void OnCollisionEnter2D(Collision2D abc)
+    void OnCollisionEnter2D(Collision2D coll)
     {
         // Each collision kicks the bubble upward so it keeps bouncing.
         GetComponent<Rigidbody2D>().AddForce(Vector2.up * 35);
