@@ -14,7 +14,7 @@ public class CrushGeneration : MonoBehaviour
     public GameObject Crush, MsgPanel;
     [SerializeField]
     private Button Addbtn, nextbtn, closebtn, testButton;
-    private int temp;
+    private int filledCount;
     private GameObject Cru;
     public Text Dialogetext, testbuttontext;
     [SerializeField]
@@ -240,8 +240,8 @@ public class CrushGeneration : MonoBehaviour
     }
 
     /// <summary>
-    /// Counts filled bubbles into temp, which is not reset after a successful pass, so the check is
-    /// against the running total.
+    /// Counts filled bubbles into filledCount, which is not reset after a successful pass, so the
+    /// check is against the running total.
     /// </summary>
     public void next()
     {
@@ -249,12 +249,12 @@ public class CrushGeneration : MonoBehaviour
         {
             if (saveGameObjects[i].transform.GetChild(0).GetComponent<InputField>().text != string.Empty)
             {
-                temp++;
+                filledCount++;
             }
         }
         // Succeeds with four or more non-empty names, and strips spaces from every field before
         // they reach the wheel.
-        if (temp >= 4)
+        if (filledCount >= 4)
         {
             SoundManager.instance.Sounds[0].Play();
             for (int b = 0; b < saveGameObjects.Count; b++)
@@ -345,7 +345,7 @@ public class CrushGeneration : MonoBehaviour
         {
             MsgPanel.SetActive(true);
             Dialogetext.text = "to proceed further enter at least four crushes' names";
-            temp = 0;
+            filledCount = 0;
         }
     }
     public void add()

@@ -154,11 +154,11 @@ public class Selectmenu : MonoBehaviour {
         else
         {
 
-            int temp = PlayerPrefs.GetInt("IsRateUs") - 1;
+            int picksLeft = PlayerPrefs.GetInt("IsRateUs") - 1;
             Debug.Log("Rate Index : " + PlayerPrefs.GetInt("IsRateUs"));
-            if (temp != 0)
+            if (picksLeft != 0)
             {
-                PlayerPrefs.SetInt("IsRateUs", temp);
+                PlayerPrefs.SetInt("IsRateUs", picksLeft);
 
                 if (flag == 0)
                 {
