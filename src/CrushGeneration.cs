@@ -113,16 +113,16 @@ public class CrushGeneration : MonoBehaviour
         }
         closebtn.gameObject.SetActive(false);
         // Four bubbles are created up front, which is the minimum next() accepts.
-        Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+        Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity);
         Cru.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
         saveGameObjects.Add(Cru);
-        Cru = Instantiate(Crush, new Vector3(2, 3, 0), Quaternion.identity) as GameObject;
+        Cru = Instantiate(Crush, new Vector3(2, 3, 0), Quaternion.identity);
         Cru.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
         saveGameObjects.Add(Cru);
-        Cru = Instantiate(Crush, new Vector3(-10, 3, 0), Quaternion.identity) as GameObject;
+        Cru = Instantiate(Crush, new Vector3(-10, 3, 0), Quaternion.identity);
         Cru.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
         saveGameObjects.Add(Cru);
-        Cru = Instantiate(Crush, new Vector3(246, 350, 0), Quaternion.identity) as GameObject;
+        Cru = Instantiate(Crush, new Vector3(246, 350, 0), Quaternion.identity);
         Cru.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
         saveGameObjects.Add(Cru);
         StartCoroutine(WaitforBubbleInstruction());
@@ -279,7 +279,7 @@ public class CrushGeneration : MonoBehaviour
             // plus one blank inserted three times makes eight.
             if (saveGameObjects.Count == 4)
             {
-                Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity);
                 Cru.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
                 saveGameObjects.Insert(4, Cru);
                 saveGameObjects.Insert(5, Cru);
@@ -293,7 +293,7 @@ public class CrushGeneration : MonoBehaviour
             }
             if (saveGameObjects.Count == 5)
             {
-                Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity);
                 Cru.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
                 saveGameObjects.Insert(5, Cru);
                 saveGameObjects.Insert(6, Cru);
@@ -306,7 +306,7 @@ public class CrushGeneration : MonoBehaviour
             }
             if (saveGameObjects.Count == 6)
             {
-                Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity);
                 Cru.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
                 saveGameObjects.Insert(6, Cru);
                 saveGameObjects.Insert(7, Cru);
@@ -318,7 +318,7 @@ public class CrushGeneration : MonoBehaviour
             }
             if (saveGameObjects.Count == 7)
             {
-                Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+                Cru = Instantiate(Crush, new Vector3(0, 0, 0), Quaternion.identity);
                 Cru.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
                 saveGameObjects.Insert(7, Cru);
                 for (int i = 0; i < saveGameObjects.Count; i++)
@@ -353,7 +353,7 @@ public class CrushGeneration : MonoBehaviour
         SoundManager.instance.Sounds[0].Play();
         if (saveGameObjects.Count < 8)
         {
-            GameObject obj = Instantiate(Crush, new Vector3(2, 0, 0), Quaternion.identity) as GameObject;
+            GameObject obj = Instantiate(Crush, new Vector3(2, 0, 0), Quaternion.identity);
             obj.transform.SetParent(GameObject.FindGameObjectWithTag("Canvas").transform, false);
             saveGameObjects.Add(obj);
         }

@@ -307,7 +307,7 @@ public class PhotoSelect : MonoBehaviour {
 		// spawns one, on its Began phase.
 		if (Input.touchCount == 1 && !SaveScreenShort.instance.savedmgspanel.activeSelf) {
 			Touch myTouch = Input.GetTouch (0);
-			Vector2 touchPos = Camera.main.ScreenToWorldPoint ((Vector3)myTouch.position);
+			Vector2 touchPos = Camera.main.ScreenToWorldPoint (myTouch.position);
 			if (myTouch.phase == TouchPhase.Began) {
 				Instantiate (hearttouchparticle, touchPos, Quaternion.identity);
 				Debug.Log ("touchdebug");

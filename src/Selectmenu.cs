@@ -363,7 +363,7 @@ public class Selectmenu : MonoBehaviour {
         if (Input.touchCount == 1)
         {
             Touch tch = Input.GetTouch(0);
-            Vector2 stouch = (Vector2)Camera.main.ScreenToWorldPoint(tch.position);
+            Vector2 stouch = Camera.main.ScreenToWorldPoint(tch.position);
             if (tch.phase == TouchPhase.Began)
             {
                 Instantiate(hearttouchparticle, stouch, Quaternion.identity);
