@@ -49,9 +49,7 @@ public class CrushGeneration : MonoBehaviour
     /// </summary>
     public void Updatefield()
     {
-        string s = Yourname.text;
-        s = s.Replace(" ", string.Empty);
-        Yourname.text = s;
+        Yourname.text = Yourname.text.Replace(" ", string.Empty);
     }
     public void ValueChangedCheck()
     {

@@ -91,16 +91,12 @@ public class Menu : MonoBehaviour
     {
         // Strips every space, so names are compared and displayed without spaces.
         TouchScreenKeyboard.Open("", TouchScreenKeyboardType.Default, false, false, true,true);
-            string text = mainInputField.text;
-            text = text.Replace(" ", string.Empty);
-            mainInputField.text = text;
+        mainInputField.text = mainInputField.text.Replace(" ", string.Empty);
     }
     public void Updatefield2()
     {
         TouchScreenKeyboard.Open("", TouchScreenKeyboardType.Default, false, false, true, true);
-        string text = mainInputField2.text;
-            text = text.Replace(" ", string.Empty);
-            mainInputField2.text = text;
+        mainInputField2.text = mainInputField2.text.Replace(" ", string.Empty);
     }
     // Update is called once per frame
     void Update()

@@ -91,7 +91,7 @@ public class MenuController : MonoBehaviour
 		ropebtnanim.Play("btntield");
 		goback = false;
 		// Every category loads NameLevel; Menu there branches on isname, ispicture and isthumb.
-		AsyncOperation async = Application.LoadLevelAsync("NameLevel");
+		Application.LoadLevelAsync("NameLevel");
 	}
 
 	public void pictureclick()

@@ -159,7 +159,7 @@ public class SaveScreenShort : MonoBehaviour {
 
 	IEnumerator WaitForSceneload(){
 		yield return new WaitForSeconds (1.2f);
-		AsyncOperation asyncLoad = Application.LoadLevelAsync ("Select Menu");
+		Application.LoadLevelAsync ("Select Menu");
 	}
 
 }

@@ -26,8 +26,6 @@ namespace UnityEngine
 
     public sealed class WaitForEndOfFrame { }
 
-    public class AsyncOperation { }
-
     internal static class Engine
     {
         internal const float deltaTime = 0.02f;

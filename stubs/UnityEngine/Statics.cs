@@ -74,11 +74,7 @@ namespace UnityEngine
 
         public static void LoadLevel(string name) => Engine.RequestScene(name);
 
-        public static AsyncOperation LoadLevelAsync(string name)
-        {
-            Engine.RequestScene(name);
-            return new AsyncOperation();
-        }
+        public static void LoadLevelAsync(string name) => Engine.RequestScene(name);
 
         public static void OpenURL(string url) => Engine.Print("url: " + url);
 
