@@ -362,11 +362,11 @@ public class Selectmenu : MonoBehaviour {
         // Only a single touch spawns the heart effect, once, on Began, at its world position.
         if (Input.touchCount == 1)
         {
-            Touch tch = Input.GetTouch(0);
-            Vector2 stouch = Camera.main.ScreenToWorldPoint(tch.position);
-            if (tch.phase == TouchPhase.Began)
+            Touch myTouch = Input.GetTouch(0);
+            Vector2 touchPos = Camera.main.ScreenToWorldPoint(myTouch.position);
+            if (myTouch.phase == TouchPhase.Began)
             {
-                Instantiate(hearttouchparticle, stouch, Quaternion.identity);
+                Instantiate(hearttouchparticle, touchPos, Quaternion.identity);
             }
         }
 
