@@ -8,8 +8,6 @@ namespace UnityEngine
 {
     public class Object
     {
-        static int nextId;
-        internal readonly int id = ++nextId;
         internal bool destroyed;
         string objectName = "";
 
@@ -23,8 +21,6 @@ namespace UnityEngine
         }
 
         public static bool operator !=(Object a, Object b) => !(a == b);
-        public override bool Equals(object other) => ReferenceEquals(this, other);
-        public override int GetHashCode() => id;
         public override string ToString() => name;
 
         public static T Instantiate<T>(T original, Vector3 position, Quaternion rotation) where T : Object
